@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class GameData
+{
+    public static int coins;
+    public static int level;
+}
