@@ -21,12 +21,14 @@ public class PauseMenu : MonoBehaviour
     {
         SceneManager.LoadScene("MainMenu", LoadSceneMode.Additive);
         this.gameObject.SetActive(false);
+        Time.timeScale = 1f;
     }
 
     public void levelSelect()
     {
         SceneManager.LoadScene("LevelSelect");
         this.gameObject.SetActive(false);
+        Time.timeScale = 1f;
     }
 
 }
