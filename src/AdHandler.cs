@@ -28,6 +28,7 @@ public class AdHandler : MonoBehaviour
                 break;
             case ShowResult.Finished:
                 Debug.Log("Player watched the entire ad");
+                GameData.coins += 60;
                 break;
         }
     }

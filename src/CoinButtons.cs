@@ -12,7 +12,6 @@ public class CoinButtons : MonoBehaviour
     public void getCoinsFromWatchingAd()
     {
         ad.playAd();
-           GameData.coins += 60;
         
     }
 

@@ -19,7 +19,7 @@ public class PauseMenu : MonoBehaviour
 
     public void mainMenu()
     {
-        SceneManager.LoadScene("MainMenu", LoadSceneMode.Additive);
+        SceneManager.LoadScene("MainMenu");
         this.gameObject.SetActive(false);
         Time.timeScale = 1f;
     }

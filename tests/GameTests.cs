@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using CompleteProject;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -18,6 +19,7 @@ public class GameTests
         GameData.level = 0;
         Time.timeScale = 1f;
         UnityPurchasing.paid = false;
+        Advertisement.result = ShowResult.Finished;
         game = new Game();
     }
 
@@ -73,8 +75,12 @@ public class GameTests
     }
 
     [Fact]
-    public void WatchingAnAdGivesSixtyCoins()
+    public void WatchingAnAdGivesSixtyCoinsOnlyWhenWatchedToTheEnd()
     {
+        game.Run("ad");
+        Assert.Equal(60, GameData.coins);
+
+        Advertisement.result = ShowResult.Skipped;
         game.Run("ad");
         Assert.Equal(60, GameData.coins);
     }
@@ -136,6 +142,13 @@ public class GameTests
 
         game.Run("pause");
         Assert.StartsWith("LevelSelect", game.Run("levels"));
+        Assert.Equal(1f, Time.timeScale);
+
+        game.Run("level 1");
+        game.Run("pause");
+        string screen = game.Run("menu");
+        Assert.StartsWith("MainMenu", screen);
+        Assert.DoesNotContain("keypad", screen);
         Assert.Equal(1f, Time.timeScale);
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the engine's ad service (UnityEngine.Advertisements), which is not rebuilt: it plays no ad;
-// an ad is always ready, and each one shown is reported as watched to the end.
+// an ad is always ready, and each one shown is reported as watched to the end, unless a test's own call sets
+// another result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -13,6 +14,9 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
+        // What each ad shown reports; only a test's own call sets another.
+        public static ShowResult result = ShowResult.Finished;
+
         public static bool IsReady()
         {
             return true;
@@ -20,7 +24,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            showOptions.resultCallback?.Invoke(ShowResult.Finished);
+            showOptions.resultCallback?.Invoke(result);
         }
     }
 }
