@@ -3,16 +3,16 @@ using UnityEngine;
 public class Password : MonoBehaviour
 {
 
-    public void setActive(GameObject something)
+    public void setActive(GameObject panel)
     {
         PersistData.SaveGame();
-        something.SetActive(true);
+        panel.SetActive(true);
     }
 
-    public void setInActive(GameObject something)
+    public void setInActive(GameObject panel)
     {
         PersistData.SaveGame();
-        something.SetActive(false);
+        panel.SetActive(false);
     }
 
 }
